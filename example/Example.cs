@@ -2,7 +2,6 @@
 // fills each script's public fields, runs frames, and takes typed clicks and triggers, one a line.
 using System;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.Utility;
@@ -68,11 +67,7 @@ public static class Example
 
     static void Send(string message, params object[] args)
     {
-        foreach (var script in Engine.Find<MonoBehaviour>())
-        {
-            var method = script.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            method?.Invoke(script, method.GetParameters().Length == 0 ? null : args);
-        }
+        foreach (var script in Engine.Find<MonoBehaviour>()) Engine.Call(script, message, args);
     }
 
     static void BuildMenu()

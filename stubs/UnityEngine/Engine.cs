@@ -110,10 +110,11 @@ namespace UnityEngine
             frames++;
         }
 
-        internal static object Call(MonoBehaviour script, string method)
+        /// <summary>Calls the script's method of that name, if it has one, with the arguments when it takes them.</summary>
+        public static object Call(MonoBehaviour script, string method, params object[] args)
         {
-            const BindingFlags any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-            return script.GetType().GetMethod(method, any, null, Type.EmptyTypes, null)?.Invoke(script, null);
+            var found = script.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            return found?.Invoke(script, found.GetParameters().Length == 0 ? null : args);
         }
 
         internal static void Resume(Routine routine)
