@@ -33,7 +33,7 @@ public class Level_complete : MonoBehaviour {
             orignl_door.SetActive(true);
             dami_door.SetActive(false);
             orignal_door.SetActive(true);
-            dami_door1.SetActive(true);
+            dami_door1.SetActive(false);
             o_door.SetActive(true);
             DamagedDoor.SetActive(false);
             orignal_door1.SetActive(true);
@@ -49,9 +49,8 @@ public class Level_complete : MonoBehaviour {
             congragulation.SetActive(true);
             timer.SetActive(false);
             StartCoroutine("Load");
+            look1.TargetAchieve = true;
         }
-
-        look1.TargetAchieve = true;
     }
     IEnumerator Load()
     {

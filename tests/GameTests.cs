@@ -203,6 +203,7 @@ public class GameTests
         Assert.False(game.runing.activeSelf || game.open_door.activeSelf);
         Play("enter run");
         Assert.True(game.runing.activeSelf && game.open_door.activeSelf && game.girl_l_two.activeSelf);
+        Assert.False(look1.TargetAchieve);
         Play("wait 2.9");
         Assert.False(game.levelcomplete.activeSelf);
         Play("wait 0.2");
