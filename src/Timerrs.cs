@@ -81,9 +81,9 @@ public class Timerrs : MonoBehaviour
     void Update()
     {
 
-        float seconds = Mathf.Floor(timeLeft / 60);
-        float minutes = timeLeft % 60;
-        countdownText.text = (seconds + ":" + minutes);
+        float minutes = Mathf.Floor(timeLeft / 60);
+        float seconds = timeLeft % 60;
+        countdownText.text = (minutes + ":" + seconds);
         if (timeLeft<=0)
         {
             StopCoroutine("LoseTime");
