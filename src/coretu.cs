@@ -5,7 +5,7 @@ public class coretu : MonoBehaviour {
     public GameObject joystick;
 	// Use this for initialization
 	void Start () {
-        StartCoroutine("LadingScne");
+        StartCoroutine("HideJoystick");
 	}
 
     // Update is called once per frame
@@ -13,7 +13,7 @@ public class coretu : MonoBehaviour {
       
        }
 
-    IEnumerator LadingScne()
+    IEnumerator HideJoystick()
 
     {
         // Hides the joystick two seconds after start, counted in scaled time.
