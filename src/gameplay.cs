@@ -223,7 +223,7 @@ public class gameplay : MonoBehaviour {
 	{
 		if (col.tag == "run") {
 			// Started by name, like load(), so the coroutine name must match exactly.
-			StartCoroutine ("runh");
+			StartCoroutine ("showLevelComplete");
 			runing.SetActive (true);
 			dami.SetActive (false);
 			girl_l_two.SetActive (true);
@@ -231,7 +231,7 @@ public class gameplay : MonoBehaviour {
 			open_door.SetActive (true);
 		}
 	}
-	IEnumerator runh()
+	IEnumerator showLevelComplete()
 	{
 		
 		yield return new WaitForSeconds (3f);
