@@ -8,7 +8,7 @@ public class pathHolderScript : MonoBehaviour
 {
     
     
-    private Transform[] theArray;
+    private Transform[] childTransforms;
     public Color rayColor = Color.white;
     public List<Transform> path_objs = new List<Transform>();
 
@@ -18,10 +18,10 @@ public class pathHolderScript : MonoBehaviour
         // Refilled on every gizmo draw, so adding, removing or reordering children updates
         // path_objs right away. GetComponentsInChildren also includes this object's own transform,
         // which is skipped below.
-        theArray = GetComponentsInChildren<Transform>();								
+        childTransforms = GetComponentsInChildren<Transform>();								
         path_objs.Clear();																
 
-        foreach (Transform path in theArray)
+        foreach (Transform path in childTransforms)
         {																			
             if (path != this.transform)
             {																			
